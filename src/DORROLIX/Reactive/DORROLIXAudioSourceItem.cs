@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace DORROLIX.Reactive
+{
+    [RequireComponent(typeof(AudioSource))]
+    public class DORROLIXAudioSourceItem : DORROLIXItemBase<AudioSource, DORROLIXAudioSourceCollection>
+    {
+
+    }
+}

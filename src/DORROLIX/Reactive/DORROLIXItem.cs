@@ -1,0 +1,7 @@
+namespace DORROLIX.Reactive
+{
+    public class DORROLIXItem : DORROLIXItemBase<DORROLIXItem, DORROLIXItemCollection>
+    {
+
+    }
+}

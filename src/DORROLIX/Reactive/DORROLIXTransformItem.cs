@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace DORROLIX.Reactive
+{
+
+    [System.Serializable]
+    [RequireComponent(typeof(Transform))]
+    public class DORROLIXTransformItem : DORROLIXItemBase<Transform, DORROLIXTransformCollection>
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace MoodkieSecurity
+{
+    public enum AESBits
+    {
+        BITS128,
+        BITS192,
+        BITS256
+    }
+}
