@@ -38,12 +38,12 @@ public class PowerupUIAnimation : MonoBehaviour
     public void Hide()
     {
         Sequence animation = DOTween.Sequence();
-        animation.Append(m_transform.DOScale(m_endScale, m_animationMoveTime)).SetEase(m_outEase, 0.0f);
+        animation.Append(m_transform.DOScale(m_endScale, m_animationMoveTime)).SetEase(m_outEase, 0.0f).OnComplete(m_onHideDone.Invoke);
     }
 
     public void Show()
     {
         Sequence animation = DOTween.Sequence();
-        animation.Append(m_transform.DOScale(m_startScale, m_animationMoveTime)).SetEase(m_outEase, 0.0f);
+        animation.Append(m_transform.DOScale(m_startScale, m_animationMoveTime)).SetEase(m_inEase, 0.0f).OnComplete(m_onShowDone.Invoke);
     }
 }

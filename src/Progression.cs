@@ -74,6 +74,11 @@ public class Progression : MonoBehaviour
 
             float temp = m_moveSpeedCurve.Evaluate(m_speedTimer);
             m_moveSpeed.Value = temp;
+
+            if (m_speedTimer >= m_speedTime)
+            {
+                m_onCapReached.OnNext();
+            }
         }
         
         if (m_droprateTimer < m_droprateTime)

@@ -1,7 +1,7 @@
 using DORROLIX.Reactive.Pooling;
 using System.Collections.Generic;
 using UnityEngine;
-using ThrowItemEvent = DORROLIX.Reactive.DORROLIXEvent<ThrowItem>;
+using ThrowItemEvent = DORROLIX.Reactive.DORROLIXGameEvent<ThrowItem>;
 
 /// <summary>
 /// Pool of falling items that keeps a list of those spawned and still active so all can be cleared

@@ -26,7 +26,7 @@ namespace DORROLIX.Reactive
         public void ForceValueAndNotify( T a_value ) => m_inner.ForceValueAndNotify( a_value );
         public System.IDisposable Subscribe(Observer<T> a_observer) => m_inner.Subscribe( a_observer );
         public System.IDisposable Subscribe(System.Action<T> a_listener ) => m_inner.Subscribe( a_listener );
-        public System.IDisposable AddConstraint( PropertyNormalizer<T> a_normalizer ) => m_inner.AddConstraint(a_normalizer);
+        public System.IDisposable AddConstraint( Normalize<T> a_normalizer ) => m_inner.AddConstraint(a_normalizer);
         public void Dispose() => m_inner.Dispose();
 
         /// <summary>

@@ -7,6 +7,6 @@ namespace DORROLIX.Reactive
         /// <summary>
         /// Disposing the returned handle is the way to take the normalizer off again.
         /// </summary>
-        IDisposable AddConstraint(PropertyNormalizer<T> a_normalizer);
+        IDisposable AddConstraint(Normalize<T> a_normalizer);
     }
 }

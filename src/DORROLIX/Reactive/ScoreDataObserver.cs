@@ -12,7 +12,7 @@ public class ScoreDataUnityEvent : UnityEngine.Events.UnityEvent<DropItemScoreDa
 namespace DORROLIX.Reactive
 {
     [System.Serializable]
-    public class ScoreDataMonoObserver : DORROLIXMonoObserverBase<int, IntUnityEvent>
+    public class ScoreDataMonoObserver : DORROLIXMonoObserverBase<DropItemScoreData, ScoreDataUnityEvent>
     {
     }
 }
