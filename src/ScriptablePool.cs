@@ -77,10 +77,11 @@ public class ScriptablePool : ScriptableObject
 
     private void AddNew()
     {
-        // The prefab needs a PoolObject component, otherwise Construct fails on null.
+        // The prefab needs a PoolObject component, otherwise this fails on null. It is deactivated
+        // before it knows its pool, so a return on that first disable does not store it twice.
         PoolObject l_poolObject = Instantiate(Prefab, Vector3.zero, Quaternion.identity).GetComponent<PoolObject>();
-        l_poolObject.Construct(this, Type);
         l_poolObject.gameObject.SetActive(false);
+        l_poolObject.Construct(this, Type);
 
         m_objects.Add(l_poolObject.gameObject);
 

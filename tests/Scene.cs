@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.Events;
 
 /// <summary>
 /// Builds what a scene would hold: objects whose serialized fields are set before they wake.
@@ -39,6 +40,23 @@ internal static class Scene
             EngineHost.Set(a_target, (string)a_fields[i], a_fields[i + 1]);
         }
         return a_target;
+    }
+
+    /// <summary>
+    /// An inspector event wired to a_listener.
+    /// </summary>
+    public static UnityEvent Event(UnityAction a_listener)
+    {
+        var l_event = new UnityEvent();
+        l_event.AddListener(a_listener);
+        return l_event;
+    }
+
+    public static T Event<T, TArg>(UnityAction<TArg> a_listener) where T : UnityEvent<TArg>, new()
+    {
+        var l_event = new T();
+        l_event.AddListener(a_listener);
+        return l_event;
     }
 
     public static void Frames(int a_count, float a_seconds = 0.1f)
