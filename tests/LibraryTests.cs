@@ -28,20 +28,6 @@ public class LibraryTests
         return l_got;
     }
 
-    private static UnityEvent On(Action a_listener)
-    {
-        var l_event = new UnityEvent();
-        l_event.AddListener(a_listener.Invoke);
-        return l_event;
-    }
-
-    private static T On<T, TArg>(UnityAction<TArg> a_listener) where T : UnityEvent<TArg>, new()
-    {
-        var l_event = new T();
-        l_event.AddListener(a_listener);
-        return l_event;
-    }
-
     [Fact]
     public void VariablesNotifyOnChangeClampWhileConstrainedAndReadInlineOrAsset()
     {
@@ -96,7 +82,7 @@ public class LibraryTests
         Scene.New();
         var l_value = Scene.Asset<DORROLIXReactiveInt>();
         var l_got = new List<int>();
-        var l_observer = Scene.Add<IntMonoObserver>("m_implementer", l_value, "m_response", On<IntUnityEvent, int>(l_got.Add));
+        var l_observer = Scene.Add<IntMonoObserver>("m_implementer", l_value, "m_response", Scene.Event<IntUnityEvent, int>(l_got.Add));
         l_value.Value = 1;
         l_observer.enabled = false;
         l_value.Value = 2;
@@ -106,17 +92,24 @@ public class LibraryTests
 
         var l_source = Scene.Add<IntSource>();
         l_got.Clear();
-        Scene.Add<IntMonoObserver>("m_implementer", l_source.gameObject, "m_response", On<IntUnityEvent, int>(l_got.Add));
+        Scene.Add<IntMonoObserver>("m_implementer", l_source.gameObject, "m_response", Scene.Event<IntUnityEvent, int>(l_got.Add));
         l_source.Subject.OnNext(8);
         Assert.Equal(new[] { 8 }, l_got);
 
         var l_event = Scene.Asset<DORROLIXGameEvent>();
         int l_next = 0, l_completableNext = 0, l_completed = 0;
-        Scene.Add<DORROLIXMonoObserver>("m_implementer", l_event, "m_onNext", On(() => l_next++));
-        Scene.Add<DORROLIXCompletableMonoObserver>("m_implementer", l_event, "m_onNext", On(() => l_completableNext++), "m_onCompleted", On(() => l_completed++));
+        Scene.Add<DORROLIXMonoObserver>("m_implementer", l_event, "m_onNext", Scene.Event(() => l_next++));
+        Scene.Add<DORROLIXCompletableMonoObserver>("m_implementer", l_event, "m_onNext", Scene.Event(() => l_completableNext++), "m_onCompleted", Scene.Event(() => l_completed++));
         l_event.OnNext();
         l_event.OnCompleted();
         Assert.Equal((1, 1, 1), (l_next, l_completableNext, l_completed));
+
+        var l_scores = Scene.Asset<ScoreDataEvent>();
+        var l_data = Scene.Asset<DropItemScoreData>();
+        var l_heard = new List<DropItemScoreData>();
+        Scene.Add<ScoreDataMonoObserver>("m_implementer", l_scores, "m_response", Scene.Event<ScoreDataUnityEvent, DropItemScoreData>(l_heard.Add));
+        l_scores.OnNext(l_data);
+        Assert.Equal(new[] { l_data }, l_heard);
     }
 
     [Fact]
@@ -126,7 +119,7 @@ public class LibraryTests
         var l_collection = Scene.Asset<DORROLIXTransformCollection>();
         var l_log = new List<string>();
         var l_observer = Scene.Add<DORROLIXTransformCollectionMonoObserver>("m_collection", l_collection,
-            "m_onAdd", On<TransformUnityEvent, Transform>(t => l_log.Add("+" + t.name)), "m_onRemove", On<TransformUnityEvent, Transform>(t => l_log.Add("-" + t.name)));
+            "m_onAdd", Scene.Event<TransformUnityEvent, Transform>(t => l_log.Add("+" + t.name)), "m_onRemove", Scene.Event<TransformUnityEvent, Transform>(t => l_log.Add("-" + t.name)));
         var l_item = Scene.Add<DORROLIXTransformItem>(new GameObject("A"), "m_collection", l_collection);
         l_item.gameObject.SetActive(false);
         l_observer.enabled = false;

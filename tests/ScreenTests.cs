@@ -11,12 +11,7 @@ public class ScreenTests
 {
     private static readonly Vector3 s_authored = new Vector3(2, 2, 1);
 
-    private static UnityEvent Log(List<string> a_log, string a_entry)
-    {
-        var l_event = new UnityEvent();
-        l_event.AddListener(() => a_log.Add(a_entry));
-        return l_event;
-    }
+    private static UnityEvent Log(List<string> a_log, string a_entry) => Scene.Event(() => a_log.Add(a_entry));
 
     // A prefab under an inactive holder, as an asset that never runs itself.
     private static GameObject Prefab(string a_name)
@@ -34,9 +29,7 @@ public class ScreenTests
     {
         var l_effect = Prefab("Effect");
         Scene.Add<TimedDisabler>(l_effect, "m_time", 0.3f);
-        var l_onDisable = new UnityEvent();
-        l_onDisable.AddListener(l_effect.GetComponent<PoolObject>().Return);
-        Scene.Add<DORROLIXOnDisable>(l_effect, "m_onDisable", l_onDisable);
+        Scene.Add<DORROLIXOnDisable>(l_effect, "m_onDisable", Scene.Event(l_effect.GetComponent<PoolObject>().Return));
         var l_pool = Scene.Asset<ScriptablePool>("Type", Scene.Asset<PoolEnum>(), "Prefab", l_effect, "Count", 1);
         l_pool.Setup();
         return l_pool;
