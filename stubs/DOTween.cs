@@ -36,7 +36,7 @@ namespace DG.Tweening
         private readonly float m_duration;
         private bool m_hasStartValue;
 
-        protected Tweener(UnityEngine.Object a_target, float a_duration)
+        protected Tweener(float a_duration)
         {
             m_duration = Math.Max(0.0f, a_duration);
         }
@@ -93,7 +93,7 @@ namespace DG.Tweening
         private readonly float m_endAlpha;
         private float m_startAlpha;
 
-        public FadeTweener(Image a_image, float a_endAlpha, float a_duration) : base(a_image, a_duration)
+        public FadeTweener(Image a_image, float a_endAlpha, float a_duration) : base(a_duration)
         {
             m_image = a_image;
             m_endAlpha = a_endAlpha;
@@ -121,7 +121,7 @@ namespace DG.Tweening
         private readonly Vector3 m_endScale;
         private Vector3 m_startScale;
 
-        public ScaleTweener(Transform a_transform, Vector3 a_endScale, float a_duration) : base(a_transform, a_duration)
+        public ScaleTweener(Transform a_transform, Vector3 a_endScale, float a_duration) : base(a_duration)
         {
             m_transform = a_transform;
             m_endScale = a_endScale;

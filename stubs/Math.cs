@@ -49,10 +49,6 @@ namespace UnityEngine
             z = a_z;
         }
 
-        public Vector3(float a_x, float a_y) : this(a_x, a_y, 0.0f)
-        {
-        }
-
         public static Vector3 zero => new Vector3(0.0f, 0.0f, 0.0f);
         public static Vector3 one => new Vector3(1.0f, 1.0f, 1.0f);
         public static Vector3 up => new Vector3(0.0f, 1.0f, 0.0f);

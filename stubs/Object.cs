@@ -166,7 +166,7 @@ namespace UnityEngine
             Engine.Attach(this, l_component);
             if (activeInHierarchy)
             {
-                Engine.Activate(l_component);
+                Engine.Refresh(l_component);
             }
             return l_component;
         }

@@ -134,8 +134,8 @@ namespace UnityEngine
 
         private static bool Overlap(BoxCollider2D a_first, BoxCollider2D a_second)
         {
-            return a_first.Min.x < a_second.Max.x && a_second.Min.x < a_first.Max.x
-                && a_first.Min.y < a_second.Max.y && a_second.Min.y < a_first.Max.y;
+            Vector2 l_firstMin = a_first.Min, l_firstMax = a_first.Max, l_secondMin = a_second.Min, l_secondMax = a_second.Max;
+            return l_firstMin.x < l_secondMax.x && l_secondMin.x < l_firstMax.x && l_firstMin.y < l_secondMax.y && l_secondMin.y < l_firstMax.y;
         }
 
         private static List<BoxCollider2D> Boxes(int a_layerMask)

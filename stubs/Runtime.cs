@@ -50,11 +50,7 @@ namespace UnityEngine
     {
         None = 0,
         A = 97,
-        D = 100,
-        UpArrow = 273,
-        DownArrow = 274,
-        RightArrow = 275,
-        LeftArrow = 276
+        D = 100
     }
 
     public static class Input

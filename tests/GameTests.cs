@@ -10,19 +10,12 @@ public class GameTests
 {
     private const int ITEM_LAYER = 8;
 
-    /// <summary>
-    /// An item prefab kept under an inactive holder, as a prefab asset that never runs itself.
-    /// </summary>
-    private static ThrowItem Prefab(DORROLIXReactiveFloat a_speed, params object[] a_fields)
+    private static ThrowItem Prefab(DORROLIXReactiveFloat a_speed)
     {
-        var l_holder = new GameObject("Prefabs");
-        l_holder.SetActive(false);
-        var l_object = new GameObject("Item") { layer = ITEM_LAYER };
-        l_object.transform.SetParent(l_holder.transform);
+        GameObject l_object = Scene.Prefab("Item");
+        l_object.layer = ITEM_LAYER;
         l_object.AddComponent<BoxCollider2D>();
-        var l_fields = new List<object> { "m_moveSpeed", a_speed, "m_deflectMoveSpeed", Scene.Set(new DORROLIXFloatReference(), "m_default", 10.0f) };
-        l_fields.AddRange(a_fields);
-        return Scene.Add<ThrowItem>(l_object, l_fields.ToArray());
+        return Scene.Add<ThrowItem>(l_object, "m_moveSpeed", a_speed, "m_deflectMoveSpeed", Scene.Set(new DORROLIXFloatReference(), "m_default", 10.0f));
     }
 
     private static DORROLIXReactiveFloat Speed(float a_value)
@@ -154,8 +147,7 @@ public class GameTests
         var l_camera = Scene.Add<Camera>();
         l_camera.transform.position = new Vector3(0.0f, 0.0f, -10.0f);
         var l_shown = Scene.Asset<DORROLIXTransformCollection>();
-        var l_effect = new GameObject("Effect");
-        l_effect.SetActive(false);
+        GameObject l_effect = Scene.Prefab("Effect");
         l_effect.AddComponent<PoolObject>();
         Scene.Add<DORROLIXTransformItem>(l_effect, "m_collection", l_shown);
         var l_deflectEffect = Scene.Asset<PoolEnum>();

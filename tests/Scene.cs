@@ -31,6 +31,18 @@ internal static class Scene
         return l_component;
     }
 
+    /// <summary>
+    /// An object under an inactive holder, as a prefab asset that never runs itself.
+    /// </summary>
+    public static GameObject Prefab(string a_name)
+    {
+        var l_holder = new GameObject("Prefabs");
+        l_holder.SetActive(false);
+        var l_prefab = new GameObject(a_name);
+        l_prefab.transform.SetParent(l_holder.transform);
+        return l_prefab;
+    }
+
     public static T Asset<T>(params object[] a_fields) where T : ScriptableObject => Set(ScriptableObject.CreateInstance<T>(), a_fields);
 
     public static T Set<T>(T a_target, params object[] a_fields) where T : class

@@ -13,13 +13,9 @@ public class ScreenTests
 
     private static UnityEvent Log(List<string> a_log, string a_entry) => Scene.Event(() => a_log.Add(a_entry));
 
-    // A prefab under an inactive holder, as an asset that never runs itself.
     private static GameObject Prefab(string a_name)
     {
-        var l_holder = new GameObject("Prefabs");
-        l_holder.SetActive(false);
-        var l_prefab = new GameObject(a_name);
-        l_prefab.transform.SetParent(l_holder.transform);
+        GameObject l_prefab = Scene.Prefab(a_name);
         l_prefab.AddComponent<PoolObject>();
         return l_prefab;
     }

@@ -11,16 +11,8 @@ namespace DORROLIX.Utilities
     {
         private readonly List<IDisposable> m_disposables = new List<IDisposable>();
 
-        /// <summary>
-        /// A null handle is ignored.
-        /// </summary>
         public void Add(IDisposable a_disposable)
         {
-            if (a_disposable == null)
-            {
-                return;
-            }
-
             m_disposables.Add(a_disposable);
         }
 
