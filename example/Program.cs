@@ -122,8 +122,8 @@ public static class Program
         Catcher(new Vector3(3.5f, 0.0f, 0.0f), new Vector2(1.0f, 20.0f), l_onFlewOff);
         Add<ThrowItemMonoObserver>("m_implementer", l_onLanded, "m_response", Event<ThrowItemUnityEvent, ThrowItem>(a_item => a_item.Land()));
         var l_game = Add<Game>("m_moveSpeed", l_moveSpeed, "m_score", l_score, "m_health", l_health, "m_adWatchCount", Asset<DORROLIXReactiveInt>(),
-            "m_onGamePlay", Event(l_scoreKeeper.OnGameStart, l_progression.OnGameStart, l_spawner.OnGameStart, l_powerups.ClearPowerups));
-        Add<DORROLIXMonoObserver>("m_implementer", l_onStart, "m_onNext", Event(l_game.OnGameStart));
+            "m_onGamePlay", Event(l_spawner.OnGameStart, l_powerups.ClearPowerups));
+        Add<DORROLIXMonoObserver>("m_implementer", l_onStart, "m_onNext", Event(l_game.OnGameStart, l_scoreKeeper.OnGameStart, l_progression.OnGameStart));
         Add<DORROLIXMonoObserver>("m_implementer", l_onGameOver, "m_onNext", Event(l_spawner.OnGameOver, l_progression.OnGameOver, l_dropper.ClearActive, l_powerups.ClearPowerups));
 
         // What the player sees.
@@ -146,7 +146,11 @@ public static class Program
         l_onHealthLoss.Subscribe(() => Print("a life is lost"));
         l_onSlowDown.Subscribe(() => Print("time slows down"));
         l_onCapReached.Subscribe(() => Print("top speed reached"));
-        l_onGameOver.Subscribe(() => l_over = true);
+        l_onGameOver.Subscribe(() =>
+        {
+            l_over = true;
+            Print("game over, score " + l_score.Value);
+        });
 
         EngineHost.RunFrame(FRAME);
         Print("high score so far: " + l_highScore.Value);
@@ -155,11 +159,21 @@ public static class Program
         l_onStart.OnNext();
 
         // The player: late to start, then one finger, one swipe up through the lowest item that isn't a
-        // bomb, and a rest.
+        // bomb, and a rest; at the first game over, one continue, as the continue button does.
         float l_rest = 5.0f;
         ThrowItem l_target = null;
-        for (int l_frame = 0; l_frame < 30 * 180 && !l_over; l_frame++)
+        bool l_continued = false;
+        for (int l_frame = 0; l_frame < 30 * 180 && !(l_over && l_continued); l_frame++)
         {
+            if (l_over)
+            {
+                Print("continue");
+                l_over = false;
+                l_continued = true;
+                l_target = null;
+                l_game.OnContinuePlaying();
+                l_progression.OnGameContinue();
+            }
             var l_touches = new List<Touch>();
             if (l_target != null)
             {
@@ -186,7 +200,7 @@ public static class Program
             EngineHost.SetInput(l_touches.ToArray());
             EngineHost.RunFrame(FRAME);
         }
-        Print(l_over ? "game over" : "time is up");
+        Print(l_over ? "the run is over" : "time is up");
         Print("final score " + l_score.Value + ", high score " + l_highScore.Value);
     }
 

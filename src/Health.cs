@@ -24,9 +24,9 @@ public class Health : MonoBehaviour
         // Kept so a drop in health can be told apart from a gain or no change.
         int l_currentHealth = m_health.Value;
 
-        m_health.Value += a_healthAdjustValue.Value;
+        int l_health = m_health.Value + a_healthAdjustValue.Value;
         // Caps health at the maximum; there is no lower bound, so health may go below zero.
-        m_health.Value = m_health.Value > m_maxHealth ? m_maxHealth.Value : m_health.Value;
+        m_health.Value = l_health > m_maxHealth ? m_maxHealth.Value : l_health;
 
         if(l_currentHealth > m_health.Value)
         {

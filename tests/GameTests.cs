@@ -263,10 +263,14 @@ public class GameTests
         l_loss.Subscribe(() => l_losses++);
         var l_body = Scene.Add<Health>("m_maxHealth", Scene.Set(new DORROLIXIntReference(), "m_default", 3), "m_health", l_health,
             "m_onHealthLoss", l_loss, "m_gameOverEvent", Scene.Event(() => l_overs++));
-        l_health.Value = 3;
+        l_health.Value = 2;
+        var l_heard = new List<int>();
+        l_health.Subscribe(l_heard.Add);
 
         l_body.OnHealthAdjust(Constant(2));
         Assert.Equal((3, 0), (l_health.Value, l_losses));
+        Assert.DoesNotContain(4, l_heard);
+        Assert.Contains(3, l_heard);
         l_body.OnHealthAdjust(Constant(-1));
         Assert.Equal((2, 1, 0), (l_health.Value, l_losses, l_overs));
         l_body.OnHealthAdjust(Constant(-2));

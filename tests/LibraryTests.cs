@@ -48,6 +48,8 @@ public class LibraryTests
 
         var l_asset = Scene.Asset<DORROLIXReadOnlyInt>("m_value", 7);
         Assert.Equal(7, (int)l_asset);
+        var l_cast = (DORROLIXReadOnlyVariable<int>)7;
+        Assert.Equal((7, 7), (l_cast.Value, (int)l_cast));
         Assert.Equal(3, (int)Scene.Set(new DORROLIXIntReference(), "m_default", 3, "m_value", l_asset));
         Assert.Equal(7, (int)Scene.Set(new DORROLIXIntReference(), "m_default", 3, "m_value", l_asset, "m_useDefault", false));
     }

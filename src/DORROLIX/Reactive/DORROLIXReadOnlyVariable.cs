@@ -6,7 +6,7 @@ namespace DORROLIX.Reactive
     /// Asset holding one serialized value that code can read but not set through Value.
     /// </summary>
     [System.Serializable]
-    public abstract class DORROLIXReadOnlyVariable<T> : DORROLIXVariable, IReadOnlyProperty<T>
+    public class DORROLIXReadOnlyVariable<T> : DORROLIXVariable, IReadOnlyProperty<T>
     {
         /// <summary>
         /// Set in the inspector or by the explicit cast below.
