@@ -53,7 +53,7 @@ namespace UnityEngine.EventSystems
     {
         [SerializeField] private int m_DragThreshold = 10;
 
-        public static EventSystem current { get; set; }
+        public static EventSystem current { get; private set; }
 
         public int pixelDragThreshold { get => m_DragThreshold; set => m_DragThreshold = value; }
 
@@ -76,8 +76,6 @@ namespace UnityEngine.SceneManagement
         private static Scene s_active = new Scene { name = "Main" };
 
         public static event UnityEngine.Events.UnityAction<Scene, Scene> activeSceneChanged;
-
-        public static Scene GetActiveScene() => s_active;
 
         public static Scene CreateScene(string a_name) => new Scene { name = a_name };
 

@@ -18,10 +18,8 @@ namespace UnityEngine.Events
 
         protected void Add(Delegate a_listener) => m_listeners.Add(a_listener);
 
-        protected void Remove(Delegate a_listener) => m_listeners.Remove(a_listener);
-
         /// <summary>
-        /// A listener added or removed during Invoke takes effect on the next Invoke.
+        /// A listener added during Invoke takes effect on the next Invoke.
         /// </summary>
         protected Delegate[] Listeners() => m_listeners.ToArray();
     }
@@ -30,7 +28,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction a_call) => Add(a_call);
-        public void RemoveListener(UnityAction a_call) => Remove(a_call);
 
         public void Invoke()
         {
@@ -45,7 +42,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> a_call) => Add(a_call);
-        public void RemoveListener(UnityAction<T0> a_call) => Remove(a_call);
 
         public void Invoke(T0 a_arg0)
         {

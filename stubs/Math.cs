@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (a host program, not rebuilt): vectors, colours, curves and the
 // random numbers src/ uses.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -25,14 +24,10 @@ namespace UnityEngine
 
         public static Vector2 operator +(Vector2 a_left, Vector2 a_right) => new Vector2(a_left.x + a_right.x, a_left.y + a_right.y);
         public static Vector2 operator -(Vector2 a_left, Vector2 a_right) => new Vector2(a_left.x - a_right.x, a_left.y - a_right.y);
-        public static Vector2 operator -(Vector2 a_vector) => new Vector2(-a_vector.x, -a_vector.y);
         public static Vector2 operator *(Vector2 a_vector, float a_scale) => new Vector2(a_vector.x * a_scale, a_vector.y * a_scale);
-        public static Vector2 operator *(float a_scale, Vector2 a_vector) => a_vector * a_scale;
         public static Vector2 operator /(Vector2 a_vector, float a_scale) => new Vector2(a_vector.x / a_scale, a_vector.y / a_scale);
         public static implicit operator Vector3(Vector2 a_vector) => new Vector3(a_vector.x, a_vector.y, 0.0f);
         public static implicit operator Vector2(Vector3 a_vector) => new Vector2(a_vector.x, a_vector.y);
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
     }
 
     [Serializable]
@@ -62,10 +57,7 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a_left, Vector3 a_right) => new Vector3(a_left.x - a_right.x, a_left.y - a_right.y, a_left.z - a_right.z);
         public static Vector3 operator -(Vector3 a_vector) => new Vector3(-a_vector.x, -a_vector.y, -a_vector.z);
         public static Vector3 operator *(Vector3 a_vector, float a_scale) => new Vector3(a_vector.x * a_scale, a_vector.y * a_scale, a_vector.z * a_scale);
-        public static Vector3 operator *(float a_scale, Vector3 a_vector) => a_vector * a_scale;
         public static Vector3 operator /(Vector3 a_vector, float a_scale) => new Vector3(a_vector.x / a_scale, a_vector.y / a_scale, a_vector.z / a_scale);
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
     }
 
     [Serializable]
@@ -129,8 +121,6 @@ namespace UnityEngine
             return new Color(a_from.r + (a_to.r - a_from.r) * a_t, a_from.g + (a_to.g - a_from.g) * a_t,
                 a_from.b + (a_to.b - a_from.b) * a_t, a_from.a + (a_to.a - a_from.a) * a_t);
         }
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
 
     [Serializable]
@@ -167,7 +157,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Min(float a_left, float a_right) => a_left < a_right ? a_left : a_right;
-        public static float Max(float a_left, float a_right) => a_left > a_right ? a_left : a_right;
         public static int Max(int a_left, int a_right) => a_left > a_right ? a_left : a_right;
         public static float Clamp01(float a_value) => a_value < 0.0f ? 0.0f : a_value > 1.0f ? 1.0f : a_value;
     }

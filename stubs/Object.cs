@@ -86,7 +86,6 @@ namespace UnityEngine
         public override string name { get => m_gameObject.name; set => m_gameObject.name = value; }
 
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-        public Component GetComponent(Type a_type) => m_gameObject.GetComponent(a_type);
     }
 
     public class Behaviour : Component
@@ -117,10 +116,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_activeSelf = true;
 
         public int layer;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string a_name)
         {
@@ -206,11 +201,6 @@ namespace UnityEngine
                 }
             }
             return l_found.ToArray();
-        }
-
-        public Component[] GetComponents(Type a_type)
-        {
-            return m_components.FindAll(a_type.IsInstanceOfType).ToArray();
         }
 
         /// <summary>

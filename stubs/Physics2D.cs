@@ -18,23 +18,21 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A box of size at offset from its object, scaled by it, never rotated.
+    /// A box of size at its object, scaled by it, never rotated.
     /// </summary>
     public class BoxCollider2D : Collider2D
     {
         [SerializeField] private Vector2 m_size = new Vector2(1.0f, 1.0f);
-        [SerializeField] private Vector2 m_offset;
         [SerializeField] private bool m_isTrigger;
 
         public Vector2 size { get => m_size; set => m_size = value; }
-        public Vector2 offset { get => m_offset; set => m_offset = value; }
         public bool isTrigger { get => m_isTrigger; set => m_isTrigger = value; }
 
         internal Vector2 Min => Centre - Half;
         internal Vector2 Max => Centre + Half;
 
         private Vector3 Scale => transform.lossyScale;
-        private Vector2 Centre => (Vector2)transform.position + Vector2.Scale(m_offset, Scale);
+        private Vector2 Centre => transform.position;
         private Vector2 Half => new Vector2(Math.Abs(m_size.x * Scale.x), Math.Abs(m_size.y * Scale.y)) * 0.5f;
 
         internal float DistanceTo(Vector2 a_point)
@@ -49,7 +47,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public float distance;
-        public Vector2 point;
     }
 
     public static class Physics2D
@@ -81,7 +78,7 @@ namespace UnityEngine
                 float l_hit = Sweep(l_box, a_origin, a_radius, l_direction);
                 if (l_hit <= a_distance)
                 {
-                    l_hits.Add(new RaycastHit2D { collider = l_box, distance = l_hit, point = a_origin + l_direction * l_hit });
+                    l_hits.Add(new RaycastHit2D { collider = l_box, distance = l_hit });
                 }
             }
             l_hits.Sort((a_left, a_right) => a_left.distance.CompareTo(a_right.distance));

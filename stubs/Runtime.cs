@@ -33,9 +33,7 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
@@ -48,7 +46,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         A = 97,
         D = 100
     }

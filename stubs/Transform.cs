@@ -31,17 +31,11 @@ namespace UnityEngine
 
         public Vector3 eulerAngles
         {
-            get => new Vector3(0.0f, 0.0f, ((m_angle % 360.0f) + 360.0f) % 360.0f);
             set => m_angle = value.z;
         }
 
         public Quaternion rotation
         {
-            get
-            {
-                double l_half = m_angle * Math.PI / 360.0;
-                return new Quaternion(0.0f, 0.0f, (float)Math.Sin(l_half), (float)Math.Cos(l_half));
-            }
             set => m_angle = (float)(Math.Atan2(value.z, value.w) * 360.0 / Math.PI);
         }
 
@@ -128,6 +122,6 @@ namespace UnityEngine
         [SerializeField] private Vector2 m_anchoredPosition;
 
         public Rect rect => m_rect;
-        public Vector2 anchoredPosition { get => m_anchoredPosition; set => m_anchoredPosition = value; }
+        public Vector2 anchoredPosition => m_anchoredPosition;
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DG.Tweening;
 using DORROLIX.Reactive;
 using TMPro;
 using UnityEngine;
@@ -229,13 +230,14 @@ public class ScreenTests
         var l_rect = new GameObject("Powerup").AddComponent<RectTransform>();
         l_rect.localScale = s_authored;
         var l_animation = Scene.Add<PowerupUIAnimation>(l_rect.gameObject, "m_transform", l_rect, "m_animationMoveTime", 0.2f,
-            "m_onShowDone", Log(l_log, "shown"), "m_onHideDone", Log(l_log, "hidden"));
+            "m_inEase", Ease.Linear, "m_outEase", Ease.InElastic, "m_onShowDone", Log(l_log, "shown"), "m_onHideDone", Log(l_log, "hidden"));
         Scene.Frames(1);
         Assert.Equal(Vector3.zero, l_rect.localScale);
 
         l_animation.Show();
         Scene.Frames(1);
         Assert.Empty(l_log);
+        Assert.Equal(s_authored * 0.5f, l_rect.localScale);
         Scene.Frames(1);
         Assert.Equal(new[] { "shown" }, l_log);
         Assert.Equal(s_authored, l_rect.localScale);

@@ -20,6 +20,9 @@ namespace DORROLIX.Reactive
         public void OnCompleted() => m_onCompleted?.Invoke();
     }
 
+    /// <summary>
+    /// The same as above, with a value passed to the OnNext callback.
+    /// </summary>
     public class DORROLIXActionToObserver<T> : Observer<T>
     {
         private readonly Action<T> m_onNext;

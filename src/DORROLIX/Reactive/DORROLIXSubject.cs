@@ -7,7 +7,7 @@ namespace DORROLIX.Reactive
     /// Passes each OnNext on to every current subscriber. Subscribing twice gives two separate
     /// subscriptions, each ended by its own handle.
     /// </summary>
-    public class DORROLIXSubject : ISubject, IDisposable
+    public class DORROLIXSubject : ISubject
     {
         private readonly List<Subscription> m_subscriptions = new List<Subscription>();
 
@@ -46,14 +46,6 @@ namespace DORROLIX.Reactive
             var l_subscription = new Subscription(this, a_observer);
             m_subscriptions.Add(l_subscription);
             return l_subscription;
-        }
-
-        /// <summary>
-        /// Drops every observer without telling them.
-        /// </summary>
-        public void Dispose()
-        {
-            m_subscriptions.Clear();
         }
 
         private class Subscription : IDisposable

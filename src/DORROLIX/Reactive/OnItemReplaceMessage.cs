@@ -1,5 +1,8 @@
 namespace DORROLIX.Reactive
 {
+    /// <summary>
+    /// Index is where the item sits; OldValue is the item that was there, NewValue the one now there.
+    /// </summary>
     public struct OnItemReplaceMessage<T>
     {
         public readonly int Index;

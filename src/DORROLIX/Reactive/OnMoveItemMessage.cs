@@ -1,5 +1,8 @@
 namespace DORROLIX.Reactive
 {
+    /// <summary>
+    /// The item moved from OldIndex and now sits at NewIndex.
+    /// </summary>
     public struct OnMoveItemMessage<T>
     {
         public readonly T   Value;

@@ -2,6 +2,9 @@ using UnityEngine;
 
 namespace DORROLIX.UExtensions
 {
+    /// <summary>
+    /// Extensions to GameObject.
+    /// </summary>
     public static class DORROLIXGameObject_Ext
     {
         /// <summary>
