@@ -134,11 +134,8 @@ namespace DG.Tweening
 
         protected override void Apply(float a_t)
         {
-            Vector3 l_scale = m_startScale;
-            l_scale.x = Lerp(m_startScale.x, m_endScale.x, a_t);
-            l_scale.y = Lerp(m_startScale.y, m_endScale.y, a_t);
-            l_scale.z = Lerp(m_startScale.z, m_endScale.z, a_t);
-            m_transform.localScale = l_scale;
+            m_transform.localScale = new Vector3(Lerp(m_startScale.x, m_endScale.x, a_t), Lerp(m_startScale.y, m_endScale.y, a_t),
+                Lerp(m_startScale.z, m_endScale.z, a_t));
         }
     }
 

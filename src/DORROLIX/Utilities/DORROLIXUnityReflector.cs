@@ -32,21 +32,7 @@ namespace DORROLIX.Utilities
             }
 
             var l_gameObject = a_object as GameObject;
-            if (l_gameObject == null)
-            {
-                return null;
-            }
-
-            var l_components = l_gameObject.GetComponents<Component>();
-            for (int i = 0; i < l_components.Length; i++)
-            {
-                if (l_components[i] != null && a_type.IsInstanceOfType(l_components[i]))
-                {
-                    return l_components[i];
-                }
-            }
-
-            return null;
+            return l_gameObject == null ? null : l_gameObject.GetComponent(a_type);
         }
     }
 }
