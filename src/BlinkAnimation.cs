@@ -37,4 +37,13 @@ public class BlinkAnimation : MonoBehaviour
         sequence.Restart(true);
         sequence.Pause();
     }
+
+    private void OnDestroy()
+    {
+        // Auto-kill is off, so the sequence is killed here rather than outliving its image.
+        if (sequence != null)
+        {
+            sequence.Kill();
+        }
+    }
 }

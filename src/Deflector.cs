@@ -192,7 +192,7 @@ public class Deflector : DORROLIXBindBehaviour
                 else if (m_mouseDown[l_touch.fingerId] && l_touch.phase == TouchPhase.Moved)
                 {
                     Vector2 l_end = Camera.main.ScreenToWorldPoint(l_touch.position);
-                    SwipeDuringCheck(l_touch.fingerId, m_lastPosititon[l_touch.fingerId], m_swipeDeflectRadius);
+                    SwipeDuringCheck(l_touch.fingerId, l_end, m_swipeDeflectRadius);
                     // The 20 threshold is in screen pixels per frame, unlike the world-space
                     // ranges above.
                     if (l_touch.deltaPosition.magnitude > 20.0f)
@@ -210,9 +210,9 @@ public class Deflector : DORROLIXBindBehaviour
 
                 }
 
-                else if (l_touch.phase == TouchPhase.Ended)
+                else if (l_touch.phase == TouchPhase.Ended || l_touch.phase == TouchPhase.Canceled)
                 {
-                    // A finger lifted without a fast enough move drops its saved items
+                    // A finger lifted (or a touch cancelled) without a fast enough move drops its saved items
                     // undeflected.
                     m_draggedItems[l_touch.fingerId].Clear();
                     m_mouseDown[l_touch.fingerId] = false;

@@ -41,6 +41,6 @@ public class PercentSlider
 
         int index = GetIndex(a_value);
         Debug.Log(index);
-        return Parts[index].Name;
+        return index < 0 ? string.Empty : Parts[index].Name;
     }
 }

@@ -82,7 +82,7 @@ public class PowerupManager : MonoBehaviour
 
             float l_fraction = m_slowdownTimer / m_slowdownTime;
             // Counts down from 1 to 0 over m_slowdownTime: 0.25 of 0.5 seconds gives 0.5.
-            m_slowDownFraction.Value = 1f - l_fraction;
+            m_slowDownFraction.Value = 1f - Mathf.Min(l_fraction, 1f);
 
             if (l_fraction >= 1f)
             {

@@ -36,6 +36,17 @@ public class ScriptablePoolSubscriber : MonoBehaviour
             }
         }
 
+        /// <summary>
+        /// Unsubscribes, as the pool assets outlive the scene that holds this.
+        /// </summary>
+        public void Release()
+        {
+            for(int i = 0; i < Pools.Count; i++)
+            {
+                Pools[i].OnCreate -= OnCreateCallback;
+            }
+        }
+
         public void OnCreateCallback(GameObject a_go)
         {
             OnCreate.Invoke(a_go);
@@ -50,6 +61,14 @@ public class ScriptablePoolSubscriber : MonoBehaviour
         for(int i = 0; i < m_pools.Count; i++)
         {
             m_pools[i].Setup();
+        }
+    }
+
+    public void OnDestroy()
+    {
+        for(int i = 0; i < m_pools.Count; i++)
+        {
+            m_pools[i].Release();
         }
     }
 }

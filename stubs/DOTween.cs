@@ -235,6 +235,14 @@ namespace DG.Tweening
         }
 
         /// <summary>
+        /// Stops the sequence for good; the updater then drops it.
+        /// </summary>
+        public void Kill()
+        {
+            m_isKilled = true;
+        }
+
+        /// <summary>
         /// Rewinds every tween that already ran to its start value and plays from the beginning.
         /// a_includeDelay is ignored (sequences here have no delay).
         /// </summary>

@@ -70,6 +70,8 @@ public class GameTests
         var l_slider = new PercentSlider();
         l_slider.Parts.Add(new Part { Name = "bad", Percent = 0.5f });
         l_slider.Parts.Add(new Part { Name = "good", Percent = 1.01f });
+        Assert.Equal("good", l_slider.GetString(0.5f));
+        Assert.Equal(string.Empty, l_slider.GetString(1.01f));
         var l_spawner = Scene.Add<Spawner>("m_percentSlider", l_slider,
             "m_spawnRandomBad", Scene.Event(l_dropper.SpawnRandomBad), "m_spawnRandomGood", Scene.Event(l_dropper.SpawnRandomGood));
 

@@ -225,6 +225,16 @@ public class LibraryTests
         var l_items = Scene.Asset<DORROLIXItemCollection>();
         var l_item = Scene.Add<DORROLIXItem>("m_collection", l_items);
         Assert.Same(l_item, Assert.Single(l_items));
+
+        // A destroyed target leaves the list, and the next enable lists its replacement.
+        var l_colliders = Scene.Asset<DORROLIXCollider2DCollection>();
+        var l_collided = Scene.Add<DORROLIXCollider2DItem>("m_collection", l_colliders);
+        UnityEngine.Object.Destroy(l_collided.GetComponent<Collider2D>());
+        Scene.Frames(1);
+        var l_replacement = l_collided.gameObject.AddComponent<BoxCollider2D>();
+        l_collided.enabled = false;
+        l_collided.enabled = true;
+        Assert.Same(l_replacement, Assert.Single(l_colliders));
     }
 
     [Fact]

@@ -32,14 +32,14 @@ namespace DORROLIX.Reactive
             // With StayOnDisable the item stays listed until it is destroyed.
             if( m_itemBehaviour == ItemBehaviour.RemoveOnDisable )
             {
-                m_collection.Remove( Target );
+                m_collection.Remove( m_target );
             }
         }
         
         protected void OnDestroy()
         {
           // Always removes the item, so a destroyed object never stays listed.
-          m_collection.Remove( Target );
+          m_collection.Remove( m_target );
         }
 
         /// <summary>
@@ -62,10 +62,9 @@ namespace DORROLIX.Reactive
         }
 
         /// <summary>
-        /// Caches the first GetComponent result. The ?? operator skips Unity's null override, so a
-        /// destroyed cached component is still returned.
+        /// Caches the GetComponent result, and looks again once the cached component is destroyed.
         /// </summary>
-        public T Target => m_target ?? (m_target = GetComponent<T>());
+        public T Target => m_target != null ? m_target : (m_target = GetComponent<T>());
 
         public ItemBehaviour Behaviour { get => m_itemBehaviour; set => m_itemBehaviour = value; }
 
