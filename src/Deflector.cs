@@ -212,8 +212,8 @@ public class Deflector : DORROLIXBindBehaviour
 
                 else if (l_touch.phase == TouchPhase.Ended || l_touch.phase == TouchPhase.Canceled)
                 {
-                    // A finger lifted (or a touch cancelled) without a fast enough move drops its saved items
-                    // undeflected.
+                    // A finger lifted (or a touch cancelled) without a fast enough move drops its
+                    // saved items undeflected.
                     m_draggedItems[l_touch.fingerId].Clear();
                     m_mouseDown[l_touch.fingerId] = false;
                 }
