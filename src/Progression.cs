@@ -72,8 +72,7 @@ public class Progression : MonoBehaviour
             // read at 10, not past it.
             m_speedTimer = Mathf.Min(m_speedTimer, m_speedTime);
 
-            float temp = m_moveSpeedCurve.Evaluate(m_speedTimer);
-            m_moveSpeed.Value = temp;
+            m_moveSpeed.Value = m_moveSpeedCurve.Evaluate(m_speedTimer);
 
             if (m_speedTimer >= m_speedTime)
             {
@@ -86,8 +85,7 @@ public class Progression : MonoBehaviour
             m_droprateTimer += Time.deltaTime;
             m_droprateTimer = Mathf.Min(m_droprateTimer, m_droprateTime);
 
-            float temp = m_moveDropRateCurve.Evaluate(m_droprateTimer);
-            m_droprate.Value = temp;
+            m_droprate.Value = m_moveDropRateCurve.Evaluate(m_droprateTimer);
         }
     }
 }

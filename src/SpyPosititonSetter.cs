@@ -18,8 +18,7 @@ public class SpyPosititonSetter : MonoBehaviour
     {
         Rect rect = RectTransformToScreenSpace(a_rectRransform);
 
-        Vector2 temp = new Vector2(rect.x, rect.y);
-        Vector3 worldPoint = Camera.main.ScreenToWorldPoint(temp);
+        Vector3 worldPoint = Camera.main.ScreenToWorldPoint(new Vector2(rect.x, rect.y));
         // Depth is always 3 here, whatever a_z is.
         worldPoint.z = 3.0f;
 

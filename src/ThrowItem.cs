@@ -51,8 +51,7 @@ public class ThrowItem : MonoBehaviour
     {
         ItemType = a_type;
 
-        float temp = UnityEngine.Random.Range(0.0f, 360.0f);
-        transform.eulerAngles = new Vector3(0.0f, 0.0f, temp);
+        transform.eulerAngles = new Vector3(0.0f, 0.0f, UnityEngine.Random.Range(0.0f, 360.0f));
 
         transform.position = a_posititon;
         // Spin is between -180 and 180 degrees per second, so either direction is possible.

@@ -83,8 +83,7 @@ namespace DORROLIX.Reactive
                 foreach (var kv in m_subjects)
                 {
                     // Every stored value is a DORROLIXSubject, so it can be cast to IDisposable.
-                    var d = (IDisposable)kv.Value;
-                    d.Dispose();
+                    ((IDisposable)kv.Value).Dispose();
                 }
                 m_subjects.Clear();
             }

@@ -36,14 +36,11 @@ namespace DORROLIX.Reactive.Pooling
         
         protected TObject ObtainInstance()
         {
-            TObject instance = null;
             // Expand relies on DeactivateObject triggering Grab; if it does not, Pop indexes an
             // empty list and throws.
             if (m_objects.Count == 0) Expand(m_expandBy);
 
-            instance = Pop();
-
-            return instance;
+            return Pop();
         }
 
         private void Expand(int a_length)
