@@ -16,10 +16,10 @@ public class BlinkAnimation : MonoBehaviour
 
     private void OnEnable()
     {
-        Color temp = m_image.color;
+        Color l_color = m_image.color;
         // Alpha is reset on enable so every blink starts from the same value.
-        temp.a = m_startAlpha;
-        m_image.color = temp;
+        l_color.a = m_startAlpha;
+        m_image.color = l_color;
 
         if (sequence != null)
         {

@@ -4,7 +4,7 @@ namespace DORROLIX.Utilities.Examples
 {
     public interface IInternetService
     {
-        void GetJasonData(Action<string> a_callback);
+        void GetJsonData(Action<string> a_callback);
         void StartSession(Action a_callback);
     }
 }
